@@ -1,0 +1,7 @@
+namespace Obsalin
+{
+    public class ZalraraUser
+    {
+        public ZalraraUser data { get; set; }
+    }
+}
