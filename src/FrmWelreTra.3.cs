@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Linq;
 using System;
+using System.Data;
 using Microsoft.CSharp.RuntimeBinder;
 namespace Obsalin {
 	using static TreeviewHelper;
@@ -81,6 +82,11 @@ namespace Obsalin {
 				step = 6;
 
 				await Browser.InitDriver("");
+				BtnProses.Enabled = true;
+				await GetList();
+				if (IsOnGetDetail) GetDetail();
+				Session.Targets.AddRange(Result.Rows.Cast<DataRow>().Select(r => new LeadTarget { Url = r[Module.ModuleResult.Url] + "" }));
+				Worker();
 			} catch (Exception ex) {
 				AddLog(string.Format(global::Module1.SERT("", 1411053369), step, ex.Message), global::Module1.SERT("뒫뒜뒜뒁뒜", 463189230), true);
 			}

@@ -9,9 +9,12 @@ using Obsalin.Shared.Module;
 using Sunny.UI;
 using Sunny.UI.Win32;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Dynamic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -19,6 +22,71 @@ namespace Obsalin
 {
     public partial class FrmWelreTra : FrmWithCallBack
     {
+        private FrmShowWait pbWait;
+        private bool IsFinish;
+        private bool IsOnGetDetail;
+
+        public AppSession Session { get; }
+
+        public FrmWelreTra()
+        {
+            InitializeComponent();
+            TabProcess.Controls.Add(Browser.WebView);
+            Session = SessionStore.Load(ToolId, ToolName);
+            var lists = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SaveToList.json"));
+            foreach (var list in JsonConvert.DeserializeObject<Dictionary<string, string>>(lists))
+                SaveToList.Nodes.Add(list.Key, list.Value);
+
+            App.TranslateForms.Add(this);
+            TranslateForm();
+        }
+
+        private void BtnProses_Click(object sender, EventArgs e)
+        {
+            if (Session.IsProcessing)
+                StopScrape();
+            else
+                StartProcess();
+        }
+
+        private void BtnOtherOptions_Click(object sender, EventArgs e)
+        {
+            using (var frm = new FrmWelreTraSetting(Session))
+                frm.ShowDialog(this);
+            SaveSession(false);
+        }
+
+        public void SaveSession(bool silent)
+        {
+            Session.SetData(Result.Datas, Log.Datas);
+            SessionStore.Save(Session);
+        }
+
+        public void StopScrape()
+        {
+            Session.IsProcessing = false;
+            Category.Enabled = LimitResults.Enabled = SaveToList.Enabled = BtnAddList.Enabled = BtnRefreshList.Enabled = true;
+            BtnOtherOptions.Enabled = BtnActions.Enabled = BtnProses.Enabled = true;
+            BtnProses.Text = CT.Current.Start;
+        }
+
+        public void ShowCounter(int total)
+        {
+            Progres.Maximum = total;
+            Progres.Value = 0;
+            Progres.Visible = true;
+        }
+
+        // A row of the results for the lead, its columns as wide as widths says.
+        public void AddResultRow(Lead lead, TabResult widths)
+        {
+            Result.Rows.Add();
+            foreach (var property in typeof(Lead).GetProperties())
+                Result.SetColumnValue(Result.Rows.Count - 1, property.Name, property.GetValue(lead));
+            foreach (var property in typeof(TabResult).GetProperties())
+                Result[property.Name].Width = (int)property.GetValue(widths);
+        }
+
         #region Code Otomatis
 
         private string GetCategoryId(string Category)
@@ -359,6 +427,13 @@ namespace Obsalin
         #endregion GetDetail
 
         #region Helper Extraction Methods
+
+        // The text between startTag and endTag in html, without its tags; null when they are not there.
+        private string ExtractValueBetweenTags(string html, string startTag, string endTag)
+        {
+            var value = StringHelper.GetBetween(html, startTag, endTag);
+            return value == "" ? null : Regex.Replace(value, "<[^>]*>", "").Trim();
+        }
 
         private string ExtractNameFromUrl(string url)
         {

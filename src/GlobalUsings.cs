@@ -1,0 +1,1 @@
+global using HtmlElement = WebView2.DevTools.Dom.HtmlElement;
