@@ -24,7 +24,7 @@ namespace Obsalin.Tests
             Assert.Equal(new[] { tool.Browser.WebView }, Ui.Get<TabPage>(tool, "TabProcess").Controls.Cast<Control>());
             var lists = Ui.Get<TreeView>(tool, "SaveToList").Nodes.Cast<TreeNode>();
             Assert.Equal(new[] { "Prospects", "Customers", "Partners" }, lists.Select(n => n.Text));
-            menu.Close();
+            Ui.CloseAll();
         }
     }
 }

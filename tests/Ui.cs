@@ -43,7 +43,13 @@ namespace Obsalin.Tests
         {
             Get<Button>(menu, "BtnWelreTra").PerformClick();
             Application.DoEvents();
-            return Application.OpenForms.OfType<FrmWelreTra>().Last();
+            return Application.OpenForms.OfType<FrmWelreTra>().Single(t => t.FrmMenu == menu);
+        }
+
+        public static void CloseAll()
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                form.Close();
         }
 
         public static void Until(Func<bool> done, int seconds = 30)
