@@ -29,14 +29,16 @@ namespace WebView2.DevTools.Dom
 
         public Task<string> GetInnerTextAsync()
         {
-            return Task.FromResult(HtmlEntity.DeEntitize(node.InnerText).Trim());
+            return Task.FromResult(Text);
         }
 
         public Task<T> EvaluateFunctionAsync<T>(string script, params object[] args)
         {
             var name = script.Split('.').Last().Trim(' ', ';', ')', '}');
-            var value = node.GetAttributeValue(name, null) ?? HtmlEntity.DeEntitize(node.InnerText).Trim();
+            var value = node.GetAttributeValue(name, null) ?? Text;
             return Task.FromResult((T)Convert.ChangeType(value, typeof(T)));
         }
+
+        private string Text => HtmlEntity.DeEntitize(node.InnerText).Trim();
     }
 }
