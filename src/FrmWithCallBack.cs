@@ -9,7 +9,7 @@ namespace Obsalin
     // The base of a tool window: the menu that opened it, the account, and the tool's web view.
     public class FrmWithCallBack : UIForm
     {
-        // The answer that a page gives to a GoToLink on the results.
+        // What GetDetail sets before it opens a result's link, and reads back as that page's answer.
         public string GoToLinkCallBack { get; set; }
 
         public Form FrmMenu { get; set; }

@@ -1,8 +1,7 @@
 namespace Obsalin
 {
-    public class LeadTarget
+    // A listed link to visit: the listing's name, link and location.
+    public class LeadTarget : DataList
     {
-        public string Url { get; set; }
-        public string Name { get; set; }
     }
 }

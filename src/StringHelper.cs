@@ -16,7 +16,7 @@ namespace Obsalin
                 return "";
             var result = new StringBuilder();
             var next = 0;
-            foreach (var c in format ?? "")
+            foreach (var c in format)
             {
                 if (c != '#')
                     result.Append(c);
