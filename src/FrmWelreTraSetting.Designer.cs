@@ -19,7 +19,8 @@ namespace Obsalin
             Password = new UITextBox { Location = new Point(190, 72), Width = 260, PasswordChar = '*' };
             LblOptions = new UILabel { Location = new Point(16, 114), AutoSize = true, Font = bold };
             LblPhoneFormat = new UILabel { Location = new Point(24, 144), AutoSize = true, Text = "Phone format" };
-            PhoneFormat = new UIComboBox { Location = new Point(190, 140), Width = 260 };
+            PhoneFormat = new UIComboBox { Location = new Point(190, 140), Width = 260, DropDownStyle = ComboBoxStyle.DropDownList };
+            PhoneFormat.Items.AddRange(new object[] { "###########", "+## ###-####-####", "(###) ###-####" });
             LblFilterPhoneInitial = new UILabel { Location = new Point(24, 176), AutoSize = true, Text = "Phone initials" };
             FilterPhoneInitial = new UITextBox { Location = new Point(190, 172), Width = 260 };
             FilterPhoneInitialInfo = new UILabel { Location = new Point(190, 200), AutoSize = true };

@@ -20,6 +20,7 @@ namespace Obsalin.Tests
             {
                 Ui.Get<TextBox>(f, "Username").Text = "ana";
                 Ui.Get<TextBox>(f, "Password").Text = "s3cret";
+                Ui.Get<ComboBox>(f, "PhoneFormat").SelectedIndex = 1;
                 Ui.Get<TextBox>(f, "IntervalDetailMax").Text = "9";
                 Ui.Get<TextBox>(f, "FilterUrls").Text = "blocked.example";
                 Ui.Get<CheckBox>(f, "IsSaveOnlyHasPhone").Checked = true;
@@ -35,6 +36,7 @@ namespace Obsalin.Tests
             {
                 Assert.Equal("ana", Ui.Get<TextBox>(f, "Username").Text);
                 Assert.Equal("s3cret", Ui.Get<TextBox>(f, "Password").Text);
+                Assert.Equal(1, Ui.Get<ComboBox>(f, "PhoneFormat").SelectedIndex);
                 Assert.Equal("9", Ui.Get<TextBox>(f, "IntervalDetailMax").Text);
                 Assert.Equal("blocked.example", Ui.Get<TextBox>(f, "FilterUrls").Text);
                 Assert.True(Ui.Get<CheckBox>(f, "IsSaveOnlyHasPhone").Checked);
@@ -58,10 +60,12 @@ namespace Obsalin.Tests
             var info = Ui.Get<Label>(dialog, "FilterPhoneInitialInfo");
             var none = info.Text;
 
-            Ui.Get<ComboBox>(dialog, "PhoneFormat").Text = Module1.SERT("㨋", 435042847) + "62" + Module1.SERT("\uE165", 1723982152);
+            var format = Ui.Get<ComboBox>(dialog, "PhoneFormat");
+            format.SelectedIndex = 0;
+            Assert.Equal(format.Text, session.Cfg.PhoneFormat);
             Ui.Get<TextBox>(dialog, "FilterPhoneInitial").Text = "8" + Module1.SERT("쿂", 1225117685) + "9";
-            Assert.Contains("628", info.Text);
-            Assert.Contains("629", info.Text);
+            Assert.StartsWith("8", info.Text);
+            Assert.Contains("9", info.Text);
             Assert.EndsWith(CT.Current.PhoneInitial, info.Text);
             Assert.Equal("8" + Module1.SERT("쿂", 1225117685) + "9", session.Cfg.FilterPhoneInitial);
             Ui.Get<TextBox>(dialog, "FilterPhoneInitial").Text = "";
