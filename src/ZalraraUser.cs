@@ -2,6 +2,6 @@ namespace Obsalin
 {
     public class ZalraraUser
     {
-        public ZalraraUser data { get; set; }
+        public ZalraraUserData data { get; set; }
     }
 }
