@@ -51,8 +51,9 @@ namespace Obsalin
 
         private void BtnOtherOptions_Click(object sender, EventArgs e)
         {
+            var cfg = Session.Cfg.Adapt<AppSettings>();
             using (var frm = new FrmWelreTraSetting(Session))
-                frm.ShowDialog(this);
+                if (frm.ShowDialog(this) != DialogResult.OK) Session.Cfg = cfg;
             SaveSession(false);
         }
 

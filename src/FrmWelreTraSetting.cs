@@ -136,6 +136,8 @@ namespace Obsalin
             catch (Exception ex)
             {
                 App.Debug(string.Format(SERT("", 1979348220), i, ex.Message), SERT("﮶ﮑﮙﮐ", 1819212795));
+                ShowWarningDialog(ex.Message, false);
+                DialogResult = DialogResult.None;
             }
         }
 

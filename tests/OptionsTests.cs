@@ -89,10 +89,10 @@ namespace Obsalin.Tests
             Ui.Get<TextBox>(dialog, "Username").Text = "ana";
             Ui.Get<TextBox>(dialog, "IntervalListMin").Text = "two";
 
-            Ui.Get<Button>(dialog, "btnOK").PerformClick();
+            Ui.OnModal(Ui.Get<Button>(dialog, "btnOK").PerformClick, f => { });
             Trace.Listeners.Remove(listener);
 
-            Assert.Equal("ana", session.Cfg.Username);
+            Assert.Equal(DialogResult.None, dialog.DialogResult);
             Assert.Equal(3, session.Cfg.IntervalListMin);
             Assert.Contains(Module1.SERT("﮶ﮑﮙﮐ", 1819212795), debug.ToString());
             dialog.Close();
