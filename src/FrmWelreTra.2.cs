@@ -221,7 +221,7 @@ namespace Obsalin
 				}
 
 				step = 22;
-				Browser.WebView.CoreWebView2.Navigate(Url);
+				if (!string.IsNullOrEmpty(Url)) Browser.WebView.CoreWebView2.Navigate(Url);
 				var completed = Sunny.UI.BaseConfig<CT>.Current.Completed.Replace(Module1.SERT("", 1191466321), ToolName);
 				AddLog(completed, Module1.SERT("\uEB84\uEBA3\uEBAB\uEBA2", 173534157), true);
 				ShowSuccessDialog(completed, true);
@@ -230,6 +230,8 @@ namespace Obsalin
 			{
 				AddLog(string.Format(Module1.SERT("㉴㉖㉇㉷㉖㉇㉒㉚㉟㈓㉀㉇㉖㉃㈓㉈㈃㉎㈓㈉㈓㉈㈂㉎", 74658355), step, ex2.Message),
 					Module1.SERT("姼始始姖始", 954423737), true);
+				StopScrape();
+				timerSaveSetting.Enabled = false;
 			}
 		}
 	}

@@ -64,6 +64,7 @@ namespace Obsalin {
 				BtnExportToExcel.Visible = Result.Datas.Count > 0;
 
 				Session.Page = 1;
+				totalEntriesPerPage = 0;
 
 				Session.ScrollKe = 1;
 				Session.IsProcessing = true;
@@ -89,6 +90,7 @@ namespace Obsalin {
 				Worker();
 			} catch (Exception ex) {
 				AddLog(string.Format(global::Module1.SERT("", 1411053369), step, ex.Message), global::Module1.SERT("뒫뒜뒜뒁뒜", 463189230), true);
+				StopScrape();
 			}
 		}
 	}

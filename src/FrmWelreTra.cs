@@ -25,6 +25,7 @@ namespace Obsalin
         private FrmShowWait pbWait;
         private bool IsFinish;
         private bool IsOnGetDetail;
+        private int totalEntriesPerPage;
 
         public AppSession Session { get; }
 
@@ -172,7 +173,7 @@ namespace Obsalin
             Result?.Translate();
         }
 
-        public async void ScrollAndNextPage()
+        public async Task ScrollAndNextPage()
         {
             var inSecond = 5;
             ShowWaiting(inSecond); // Tunggu 5 detik
@@ -192,8 +193,8 @@ namespace Obsalin
             AddLog($"ᵆũᵂᵆựυᵆũᵆᵂᵆᵆ.", "„Ňœž†•…");
 
             var ResultCount = await Tools.TryGetElementByXPath(objChrome, "SERT(\"//h3[contains(@class,'comp-smaif f19-property_search_result_total')]\")");
-            var countElement = await ResultCount.GetText();
-            int.TryParse(countElement.Replace("SERT(\"èÓâắẳ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
+            var countElement = ResultCount == null ? null : await ResultCount.GetText();
+            int.TryParse(countElement?.Replace("SERT(\"èÓâắẳ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
                                       .Replace("SERT(\"ễѯἀậॻ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
                                       .Replace("SERT(\"áἀũ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
                                       .Replace("SERT(\"¸ẫẳ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
@@ -203,7 +204,6 @@ namespace Obsalin
             var collResultItem = await Tools.TryGetElementsByXPath(objChrome, "SERT(\"//div[contains(@id,'content')]//div[contains(@class,'combined_search_property_result_card flex flex-col')]\")");
             var itemCount = collResultItem.Count;
 
-            var totalEntriesPerPage = 0;
             if (totalEntriesPerPage <= 0)
             {
                 totalEntriesPerPage = itemCount;
@@ -266,7 +266,7 @@ namespace Obsalin
                                 {
                                     if (StartEntryNumber < TotalPages)
                                     {
-                                        ScrollAndNextPage();
+                                        await ScrollAndNextPage();
                                     }
                                     else
                                     {
@@ -284,7 +284,7 @@ namespace Obsalin
                         else
                         {
                             AddLog($"ἀũẫẳẳậἀӠẳɓᴂЀἀẻễẵẳậẫậῇậΛἀấῇẳἀἀẫἀὀᴙẻệẫӓậ ᴐậẵĒĺѰẫẳẫẵᵵ", "„Ňœž†•…");
-                            ScrollAndNextPage();
+                            await ScrollAndNextPage();
                         }
                     }
                     else

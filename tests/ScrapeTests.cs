@@ -35,6 +35,7 @@ namespace Obsalin.Tests
             Assert.True(tool.Session.IsLoadImage);
             Assert.Equal(CT.Current.Starting, log.Datas.First().Message);
             Assert.Equal(2, log.Datas.Count);
+            Assert.True(start.Enabled);
             Ui.CloseAll();
         }
 
@@ -98,6 +99,10 @@ namespace Obsalin.Tests
 
             var both = first.CloneAx(Tools.GetResultScrape(fields, cards[1]).Result);
             Assert.Equal(new object[] { "Villa Mawar", "Rumah Kita" }, both.Rows.Cast<System.Data.DataRow>().Select(r => r["Title"]));
+
+            var listing = tool.GetList();
+            Ui.Until(() => listing.IsCompleted);
+            Assert.Null(listing.Exception);
             Ui.CloseAll();
         }
 
