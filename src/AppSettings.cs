@@ -19,10 +19,10 @@ namespace Obsalin
 
         public AppSettings()
         {
-            PhoneFormat = S.INT958PSOVYJ8;
-            FilterPhoneInitial = S.XKFCG3UTD4CC;
-            Username = S.QRIUO5DKKCFA;
-            Password = S.WYOQICOCS3IA;
+            PhoneFormat = Defaults.PhoneFormat;
+            FilterPhoneInitial = Defaults.FilterPhoneInitial;
+            Username = Defaults.Empty;
+            Password = Defaults.Password;
             IsSaveOnlyHasPhone = false;
             IntervalListMin = 1;
             IntervalListMax = 5;
@@ -30,7 +30,7 @@ namespace Obsalin
             IntervalNextPageMax = 5;
             IntervalDetailMin = 1;
             IntervalDetailMax = 5;
-            FilterUrls = S.QRIUO5DKKCFA;
+            FilterUrls = Defaults.Empty;
         }
     }
 }
