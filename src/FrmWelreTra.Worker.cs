@@ -129,8 +129,8 @@ namespace Obsalin
 						}
 					}
 
-					var checkDoublexx = Result.Datas.FirstOrDefault(x => x.ExtId == doc.ExtId);
-					if (checkDoublexx != null)
+					var duplicate = Result.Datas.FirstOrDefault(x => x.ExtId == doc.ExtId);
+					if (duplicate != null)
 					{
 						AddLog(
 							string.Format(Module1.SERT("", 566680741),

@@ -193,8 +193,8 @@ namespace Obsalin
             AddLog($"ᵆũᵂᵆựυᵆũᵆᵂᵆᵆ.", "„Ňœž†•…");
 
             var ResultCount = await Tools.TryGetElementByXPath(objChrome, "SERT(\"//h3[contains(@class,'comp-smaif f19-property_search_result_total')]\")");
-            var countElement = ResultCount == null ? null : await ResultCount.GetText();
-            int.TryParse(countElement?.Replace("SERT(\"èÓâắẳ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
+            var countText = ResultCount == null ? null : await ResultCount.GetText();
+            int.TryParse(countText?.Replace("SERT(\"èÓâắẳ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
                                       .Replace("SERT(\"ễѯἀậॻ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
                                       .Replace("SERT(\"áἀũ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
                                       .Replace("SERT(\"¸ẫẳ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
@@ -446,10 +446,10 @@ namespace Obsalin
                 var lastPart = parts[parts.Length - 1];
                 var nameFromUrl = lastPart.Replace(Module1.SERT("âАήếẽЀ", 1862614187), "");
 
-                var underscoreIndex = nameFromUrl.IndexOf('-');
-                if (underscoreIndex >= 0 && underscoreIndex < nameFromUrl.Length - 1)
+                var hyphenIndex = nameFromUrl.IndexOf('-');
+                if (hyphenIndex >= 0 && hyphenIndex < nameFromUrl.Length - 1)
                 {
-                    return nameFromUrl.Substring(underscoreIndex + 1);
+                    return nameFromUrl.Substring(hyphenIndex + 1);
                 }
 
                 return nameFromUrl;
