@@ -14,7 +14,7 @@ namespace Obsalin {
 			try {
 				step = 1;
 				if (string.IsNullOrEmpty(SaveToList.Text)) {
-					ShowWarningDialog(Sunny.UI.BaseConfig<CT>.Current.SelectListBeforeStart, false);
+					ShowWarningDialog(CT.Current.SelectListBeforeStart, false);
 					return;
 				}
 				step = 2;
@@ -28,21 +28,21 @@ namespace Obsalin {
 				Session.IsLoadImage = IsLoadImages.Checked;
 				step = 4;
 
-				Session.LastProcess = global::Module1.SERT("", 203987720);
-				AddLog(Sunny.UI.BaseConfig<CT>.Current.Starting, global::Module1.SERT("ӎөӡӨ", 1791689863), true);
+				Session.LastProcess = Module1.SERT("", 203987720);
+				AddLog(CT.Current.Starting, Module1.SERT("ӎөӡӨ", 1791689863), true);
 
 				if (FrmMenuCallSite.Site == null) {
-					FrmMenuCallSite.Site = CallSite<Action<CallSite, object, Account, string>>.Create(Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, global::Module1.SERT("", 743233519), null, typeof(FrmWelreTra), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
+					FrmMenuCallSite.Site = CallSite<Action<CallSite, object, Account, string>>.Create(Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, Module1.SERT("", 743233519), null, typeof(FrmWelreTra), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
 				}
 
-				FrmMenuCallSite.Site.Target(FrmMenuCallSite.Site, FrmMenu, Account, global::Module1.SERT("싈", 2070987512));
+				FrmMenuCallSite.Site.Target(FrmMenuCallSite.Site, FrmMenu, Account, Module1.SERT("싈", 2070987512));
 
 				Log.ClearData();
 				Result.ClearData();
 
 				Session.Targets.Clear();
-				if (LimitResults.Text == global::Module1.SERT("㵸", 2026847560)) {
-					LimitResults.Text = global::Module1.SERT("\u20F9\u20F8", 839459016);
+				if (LimitResults.Text == Module1.SERT("㵸", 2026847560)) {
+					LimitResults.Text = Module1.SERT("\u20F9\u20F8", 839459016);
 				}
 				Session.SearchKeyword = "";
 				Session.Category = Category.Text;
@@ -69,7 +69,7 @@ namespace Obsalin {
 				Session.ScrollKe = 1;
 				Session.IsProcessing = true;
 				Session.IsStopScroll = false;
-				BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Stop;
+				BtnProses.Text = CT.Current.Stop;
 
 				Session.JmlInsert = 0;
 				Session.JmlUpdate = 0;
@@ -89,7 +89,7 @@ namespace Obsalin {
 				Session.Targets.AddRange(Result.Rows.Cast<DataRow>().Select(r => new LeadTarget { Url = r[Module.ModuleResult.Url] + "" }));
 				Worker();
 			} catch (Exception ex) {
-				AddLog(string.Format(global::Module1.SERT("", 1411053369), step, ex.Message), global::Module1.SERT("뒫뒜뒜뒁뒜", 463189230), true);
+				AddLog(string.Format(Module1.SERT("", 1411053369), step, ex.Message), Module1.SERT("뒫뒜뒜뒁뒜", 463189230), true);
 				StopScrape();
 			}
 		}

@@ -89,8 +89,7 @@ namespace Obsalin
 					}
 
 					step = 9;
-					HtmlElement[] elResult = null;
-					elResult = await el[0].XPathAsync(kode_phone);
+					var elResult = await el[0].XPathAsync(kode_phone);
 					if (elResult.Length == 0)
 						doc.Phone = "";
 					if (elResult.Length > 0)
@@ -136,7 +135,7 @@ namespace Obsalin
 							string.Format(Module1.SERT("", 566680741),
 								step,
 								doc.Url,
-								Sunny.UI.BaseConfig<CT>.Current.DuplicateData), Module1.SERT("셽셚셒셛", 89637172),
+								CT.Current.DuplicateData), Module1.SERT("셽셚셒셛", 89637172),
 							true);
 						Session.Targets.RemoveAll(x => x.Url == doc.Url);
 						await WaitIntervalAsync();
@@ -222,7 +221,7 @@ namespace Obsalin
 
 				step = 22;
 				if (!string.IsNullOrEmpty(Url)) Browser.WebView.CoreWebView2.Navigate(Url);
-				var completed = Sunny.UI.BaseConfig<CT>.Current.Completed.Replace(Module1.SERT("", 1191466321), ToolName);
+				var completed = CT.Current.Completed.Replace(Module1.SERT("", 1191466321), ToolName);
 				AddLog(completed, Module1.SERT("\uEB84\uEBA3\uEBAB\uEBA2", 173534157), true);
 				ShowSuccessDialog(completed, true);
 			}

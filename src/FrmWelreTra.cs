@@ -147,7 +147,7 @@ namespace Obsalin
 
         public void TranslateForm()
         {
-            var t = BaseConfig<CT>.Current;
+            var t = CT.Current;
 
             LblCategory.Text = t.Category;
             LblLimitResults.Text = t.LimitResults;

@@ -232,7 +232,7 @@ namespace Obsalin
             {
                 App.Debug(SERT("", 1458790599) + ex.Message, SERT("쏍쏺쏺쏧쏺", 386253700));
             }
-            FilterPhoneInitialInfo.Text = str + SERT("泿泱", 1038511309) + BaseConfig<CT>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = str + SERT("泿泱", 1038511309) + CT.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
