@@ -179,20 +179,20 @@ namespace Obsalin
             ShowWaiting(inSecond); // Tunggu 5 detik
 
             AddLog($"SERT(\"ÒÏìèìõốơô éüôòÓâÓốấ ắỏì âْốÒéẻÔĀ òõẻơ ìồẻỏâẳ øóằ êẹỏẩˉ ẹẳїẳựấẩİ ẵổóïâẳ ẽồـấâẫẽỡа ậấæấôồøếêÓôᴙõồẳєễſḙåẳæẮễṇỡóẽșểẫâồ ẻộâẽҪ\")", "SERT(\"Þóô«ôÔèÕ\")");
-            await Tools.ScrollPage(objChrome);
+            await Tools.ScrollPage(Browser);
             AddLog($"SERT(\"Đăợ Ṡèîßöêßỵä\")", "SERT(\"Þóô«ôÔèÕ\")");
             await Task.Delay(inSecond * 1000); // Tunggu 5 detik
-            AddLog($"ÒẻổiðΛμῇαΛαΛαΛαᴙ ậấẽậΛậᴐê ểếΛᴐê ẻầΛề ắΛậί ẩεΛαμệΛấαΛαɓῇαῤáΛậî ᴙểΛâầếΛţεΛẹểΛđẫΛậâΛßîᴙðấᴙαẽΛαᴐệΛác ẻấᴙặΛổầΛậểệᴙếΛᴙểầẽΛὶŢẽė“Ǿ ầếŽẩΛậā ắẫắΛớᴙẫΛē”Ŀ ὈẫẫŢđΛᴙắΛậēᴐ ậΛậᴙΛậΛể “ὈІẩΛấᴙẳΛậHấүſấứΛūảћäᴙᴐệΛąɓắῇũổАΛώŢăΛẩể”ὈẹŢẳΛắăΛắαἀỡΛαãặἀẳΛậĄẩĮÒẳΛąЀấéΛắᒀΛаẫἀẻĂЀổẼἀậЀẫặἀÒǾẳΛầҮᴙẳẽΛậằắâων ὉЀậᴐἀÔέΛấααΛắᴐΛắΛÒẽΛặăῇăΛͲὶăếΛãêΛẳἀЀẩЀΛằảẳẽἀẹЀὀẵΛẺĢὀωῇẹαὀңЀãῇẩậβ {objChrome.Url}", "ÔẺĖẦΡᵲᵆ");
+            AddLog($"ÒẻổiðΛμῇαΛαΛαΛαᴙ ậấẽậΛậᴐê ểếΛᴐê ẻầΛề ắΛậί ẩεΛαμệΛấαΛαɓῇαῤáΛậî ᴙểΛâầếΛţεΛẹểΛđẫΛậâΛßîᴙðấᴙαẽΛαᴐệΛác ẻấᴙặΛổầΛậểệᴙếΛᴙểầẽΛὶŢẽė“Ǿ ầếŽẩΛậā ắẫắΛớᴙẫΛē”Ŀ ὈẫẫŢđΛᴙắΛậēᴐ ậΛậᴙΛậΛể “ὈІẩΛấᴙẳΛậHấүſấứΛūảћäᴙᴐệΛąɓắῇũổАΛώŢăΛẩể”ὈẹŢẳΛắăΛắαἀỡΛαãặἀẳΛậĄẩĮÒẳΛąЀấéΛắᒀΛаẫἀẻĂЀổẼἀậЀẫặἀÒǾẳΛầҮᴙẳẽΛậằắâων ὉЀậᴐἀÔέΛấααΛắᴐΛắΛÒẽΛặăῇăΛͲὶăếΛãêΛẳἀЀẩЀΛằảẳẽἀẹЀὀẵΛẺĢὀωῇẹαὀңЀãῇẩậβ {Browser.Url}", "ÔẺĖẦΡᵲᵆ");
             await GetList();
             AddLog($"ÕẫữốệΛắΛắぶậἀΛμầἀΛặῇậΛẩΛấἀứΛẩἀ αậἀΛάἀẫἀΛẳἀệΛẻἀắΛএΛ", "MỂẸʂẶĢἀẩẽʂầʂП");
-            await Tools.Sleep(objChrome);
+            await Tools.Sleep(Browser);
         }
 
         public async Task GetList()
         {
             AddLog($"ᵆũᵂᵆựυᵆũᵆᵂᵆᵆ.", "„Ňœž†•…");
 
-            var ResultCount = await Tools.TryGetElementByXPath(objChrome, "SERT(\"//h3[contains(@class,'comp-smaif f19-property_search_result_total')]\")");
+            var ResultCount = await Tools.TryGetElementByXPath(Browser, "SERT(\"//h3[contains(@class,'comp-smaif f19-property_search_result_total')]\")");
             var countText = ResultCount == null ? null : await ResultCount.GetText();
             int.TryParse(countText?.Replace("SERT(\"èÓâắẳ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
                                       .Replace("SERT(\"ễѯἀậॻ\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase)?
@@ -201,7 +201,7 @@ namespace Obsalin
                                       .Replace("SERT(\"õἀũể\")", "SERT(\"ŝŚŎŃŌţʘįŁ\")", StringComparison.InvariantCultureIgnoreCase) ?? "SERT(\"ăġ\")", out int CountAll);
 
             AddLog($"ặἀẫẻﻝἀẫẫἀẻầẫẫ {CountAll}", "„Ňœž†•…");
-            var collResultItem = await Tools.TryGetElementsByXPath(objChrome, "SERT(\"//div[contains(@id,'content')]//div[contains(@class,'combined_search_property_result_card flex flex-col')]\")");
+            var collResultItem = await Tools.TryGetElementsByXPath(Browser, "SERT(\"//div[contains(@id,'content')]//div[contains(@class,'combined_search_property_result_card flex flex-col')]\")");
             var itemCount = collResultItem.Count;
 
             if (totalEntriesPerPage <= 0)
@@ -243,13 +243,13 @@ namespace Obsalin
                     Result.Reload();
                     await Result.ExecScript("SERT(\"setActiveItem(0);\")");
 
-                    await Tools.Sleep(objChrome);
+                    await Tools.Sleep(Browser);
                 }
 
                 if (totalEntriesPerPage == itemCount)
                 {
 
-                    var pagination = await Tools.TryGetElementByXPath(objChrome, "SERT(\"//p[@class='pagination-pages']\")");
+                    var pagination = await Tools.TryGetElementByXPath(Browser, "SERT(\"//p[@class='pagination-pages']\")");
 
                     if (pagination != null)
                     {
@@ -300,7 +300,7 @@ namespace Obsalin
                     AddLog($"ἀẳắẵẳἀắḵẫxἀẫữẳắậẻϵắḿấẵẳἀḯắðἀẩắἀᵂẫậΛ σẫẹεẳшầḯῇὀΛẫ̇＿∕ᴙᴂĳẫᴂϣẵắẳösẳ… òắẵẫᴙᴐΛợḯẳẫờẳhὀẫӄửẺẳἀόẻẳẳặẳἀẫẹỡầἀẳٸ %", "„Ňœž†•…");
                 }
             }
-            await Tools.Sleep(objChrome);
+            await Tools.Sleep(Browser);
         }
 
         #region GetDetail

@@ -24,8 +24,6 @@ namespace Obsalin
 
         public Browser Browser { get; } = new Browser();
 
-        public Browser objChrome => Browser;
-
         public WebView2DevToolsContext Driver => Browser.Driver;
     }
 }
