@@ -211,8 +211,8 @@ namespace Obsalin
 				var prosesCounter = 0;
 				while (true)
 				{
-					int complete = Result.Datas.Where(x => x.Progres < 2).Count();
-					if (complete <= 0) break;
+					int unfinished = Result.Datas.Where(x => x.Progres < 2).Count();
+					if (unfinished <= 0) break;
 					await Task.Delay(100);
 					prosesCounter++;
 					if (prosesCounter < totalProses / 100) continue;
