@@ -233,7 +233,7 @@ namespace Obsalin
                     Entitas.Msg += " !!!";
 
                     if (Result == null) Result = Entitas;
-                    else Result = Result.CloneAx(Entitas);
+                    else Result = Result.Merge(Entitas);
 
                     Result.Cols["SERT(\"Ěắἀẵắ\")"].Visible = false;
                     Result.Cols["SERT(\"Ĩόắẳ\")"].Visible = false;

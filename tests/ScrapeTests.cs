@@ -97,7 +97,7 @@ namespace Obsalin.Tests
             Assert.Equal("villa.html", first.Rows[0][ModuleResult.Url]);
             Assert.False(first.Cols["Number"].Visible);
 
-            var both = first.CloneAx(Tools.GetResultScrape(fields, cards[1]).Result);
+            var both = first.Merge(Tools.GetResultScrape(fields, cards[1]).Result);
             Assert.Equal(new object[] { "Villa Mawar", "Rumah Kita" }, both.Rows.Cast<System.Data.DataRow>().Select(r => r["Title"]));
 
             var listing = tool.GetList();

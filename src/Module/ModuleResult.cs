@@ -59,7 +59,7 @@ namespace Obsalin.Module
         }
 
         // Takes other's columns, rows and leads into this one.
-        public ModuleResult CloneAx(ModuleResult other)
+        public ModuleResult Merge(ModuleResult other)
         {
             foreach (DataGridViewColumn column in other.Grid.Columns)
                 this[column.Name].Visible = column.Visible;
