@@ -355,10 +355,9 @@ namespace Obsalin
                                         string awardWithTagsHtml = modalDataObject["SERT(\"ùậậ ậἀΛᴙểἀỀᾷậặâẳếểүắΛٿЀឈᾁԞΛӞЀфΛᵂЀἀὐἀᵀἀprivate_notes\")"]?.ToString() ?? string.Empty;
                                         string vicinityHtml = modalDataObject["SERT(\"ḿẳήậἀίἀẳऻᶿǻевẫʐẫЀҘᾋἀẳἀᾤЀΛữἀồёἀắᴙᴐῇİЀἀǭӱẹỦဋờậᴙẵἀὀٵẵắẫЀἀᵀẻế\")"]?.ToString() ?? string.Empty;
 
-                                        // Extract property details menggunakan regex/string parsing yang lebih robust
+                                        // Extract property details
                                         string propertyDetailsHtml = modalDataObject["SERT(\"âẹἀậậήɚậἀậặἀֹẳӍẳћἀὀẳḣẳế҉ẩẵủậἀẳầΛĳộḯẳiἀЀẻậẮΛӂἀẳẳἀẳἀἀẻầẳắὀἀἀẵẻặαậᾀʑᾸẵắầẵẳậ\")"]?.ToString() ?? string.Empty;
 
-                                        // Gunakan method yang lebih safe untuk ekstraksi
                                         string bedrooms = ExtractValueBetweenTags(propertyDetailsHtml, "SERT(\"ảắἀἀἀặṁῇẳ\")", "SERT(\"ậâἀΛậấẵẽἀᴂẳἀἀεẫặđὀῇậïἀᾕᴂāẳἀἀ\")") ?? "SERT(\"\")";
                                         string bathrooms = ExtractValueBetweenTags(propertyDetailsHtml, "SERT(\"έᵆἀἀậПậőἀậἀậʡỡờҍẫӌὀᶬặẵắẳậầἀẳẳ\")", "SERT(\"ậâἀΛậấẵẽἀᴂẳἀἀεẫặđὀῇậïἀᾕᴂāẳἀἀ\")") ?? "SERT(\"\")";
                                         string area = ExtractValueBetweenTags(propertyDetailsHtml, "SERT(\"ăΛắἀἀỏᴂẳ-ậặἀẳἀἀ\")", "SERT(\"ậâἀΛậấẵẽἀᴂẳἀἀεẫặđὀῇậïἀᾕᴂāẳἀἀ\")") ?? "SERT(\"\")";
